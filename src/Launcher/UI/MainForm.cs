@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using QuameTro.Launcher.Core;
 using QuameTro.Launcher.UI.Components;
 using QuameTro.Launcher.Core.Settings;
-using QuameTro.Launcher.Utils;
 using QuameTro.Launcher.Core.Discord;
 
 namespace QuameTro.Launcher.UI

@@ -1,4 +1,5 @@
 using ReaLTaiizor.Controls;
+using Panel = ReaLTaiizor.Controls.Panel;
 using QuameTro.Launcher.UI.Components;
 
 namespace QuameTro.Launcher.UI.Components

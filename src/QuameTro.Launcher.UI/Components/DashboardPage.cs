@@ -161,9 +161,9 @@ namespace QuameTro.Launcher.UI.Components
 
             try
             {
-                var result = await Task.Run(() => MinecraftStatus.Query(host, port, timeoutMs: 3000));
+                var result = await Task.Run(() => MinecraftStatus.Query(host, port, timeout: 3000));
 
-                Logger.Log($"[DashboardServerStatus] host={host}, port={port}, online={result.Online}, ping={result.PingMs}, players={result.OnlinePlayers}/{result.MaxPlayers}");
+                Logger.Log($"[DashboardServerStatus] host={host}, port={port}, online={result.Online}, ping={result.Ping}, players={result.Players}/{result.MaxPlayers}");
 
                 if (!result.Online)
                 {
@@ -181,8 +181,8 @@ namespace QuameTro.Launcher.UI.Components
                 {
                     lblServerState.Text = "Status: ONLINE";
                     lblServerState.ForeColor = Color.FromArgb(46, 204, 113);
-                    lblServerPing.Text = $"Ping: {result.PingMs} ms";
-                    lblOnlinePlayers.Text = $"Spieler: {result.OnlinePlayers} / {result.MaxPlayers}";
+                    lblServerPing.Text = $"Ping: {result.Ping} ms";
+                    lblOnlinePlayers.Text = $"Spieler: {result.Players} / {result.MaxPlayers}";
                 });
             }
             catch (Exception ex)
@@ -212,8 +212,7 @@ namespace QuameTro.Launcher.UI.Components
 
             raw = raw.Trim();
 
-            raw = raw.Replace("https://", "", StringComparison.OrdinalIgnoreCase)
-                     .Replace("http://", "", StringComparison.OrdinalIgnoreCase);
+            raw = System.Text.RegularExpressions.Regex.Replace(raw, "https?://", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             int slash = raw.IndexOf('/');
             if (slash >= 0) raw = raw.Substring(0, slash);

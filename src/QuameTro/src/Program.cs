@@ -1,10 +1,18 @@
 using QuameTro.Launcher.Core;
-using QuameTro.Launcher.Utils;
 using System;
 using System.Windows.Forms;
 
 namespace QuameTro.Launcher
 {
+    public static class Program
+    {
+        [STAThread]
+        private static void Main()
+        {
+            Application.Run(new AppContext(new LauncherCore()));
+        }
+    }
+
     public class AppContext : ApplicationContext
     {
         private readonly LauncherCore _core;

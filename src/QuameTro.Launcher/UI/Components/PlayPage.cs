@@ -690,8 +690,7 @@ namespace QuameTro.Launcher.UI.Components
             raw = raw.Trim();
 
             // Schema entfernen (kommen manchmal aus Webquellen)
-            raw = raw.Replace("https://", "", StringComparison.OrdinalIgnoreCase)
-                     .Replace("http://", "", StringComparison.OrdinalIgnoreCase);
+            raw = Regex.Replace(raw, "https?://", "", RegexOptions.IgnoreCase);
 
             // Alles nach dem Hostnamen ignorieren
             int slash = raw.IndexOf('/');

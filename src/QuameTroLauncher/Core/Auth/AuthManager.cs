@@ -85,6 +85,7 @@ namespace QuameTro.Launcher.Core.Auth
             var s = SettingsManager.Current;
 
             s.AuthToken = auth.Token;
+            s.RememberMe = remember;
             s.User = new UserSettings
             {
                 Username = auth.User.Username,

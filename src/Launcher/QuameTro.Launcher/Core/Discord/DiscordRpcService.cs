@@ -1,5 +1,6 @@
 using DiscordRPC;
 using DiscordRPC.Logging;
+using Button = DiscordRPC.Button;
 using System;
 
 namespace QuameTro.Launcher.Core.Discord

@@ -2,6 +2,7 @@ using QuameTro.Launcher.Core.Settings;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -32,7 +33,7 @@ namespace QuameTro.Launcher.Core.Services
             string url = _config.DownloadBaseUrl.TrimEnd('/') + launcherUpdatePath;
 
             // Zielpfad neben der aktuellen EXE
-            string? currentExe = Process.GetCurrentProcess().MainModule?.FileName;
+            string? currentExe = Assembly.GetEntryAssembly()?.Location;
             if (currentExe == null)
                 currentExe = "BlacklightLauncher.exe";
 
@@ -51,6 +52,19 @@ namespace QuameTro.Launcher.Core.Services
 
         public void StartExternalUpdater(string newExePath)
         {
+            // Laufende EXE umbenennen (auch unter Windows erlaubt), neue an ihre Stelle setzen
+            string currentExe = Assembly.GetEntryAssembly()?.Location ?? Process.GetCurrentProcess().MainModule!.FileName;
+            string oldExe = currentExe + ".old";
+
+            if (File.Exists(oldExe))
+                File.Delete(oldExe);
+
+            File.Move(currentExe, oldExe);
+            File.Move(newExePath, currentExe);
+
+            // Neuen Launcher starten, diesen beenden
+            Process.Start(currentExe);
+            System.Windows.Forms.Application.Exit();
         }
     }
 }

@@ -10,7 +10,7 @@ namespace QuameTro.Launcher.Core.Utils
         /// <summary>
         /// Returns: Online, PingMs, PlayersOnline, PlayersMax, MOTD
         /// </summary>
-        public static (bool online, int ping, int players, int max, string motd) Query(string host, int port, int timeout = 3000)
+        public static (bool Online, int Ping, int Players, int MaxPlayers, string Motd) Query(string host, int port, int timeout = 3000)
         {
             try
             {

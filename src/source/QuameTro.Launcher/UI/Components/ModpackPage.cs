@@ -91,6 +91,7 @@ public class ModpackPage : UserControl
         chkDiffOnly.CheckedChanged += (_, _) => ApplyFileListFilterAndRender();
 
         listFiles.MouseDown += ListFiles_MouseDown;
+        listFiles.ContextMenuStrip = ctxFileList;
 
         miOpenFolder.Click += MiOpenFolder_Click;
         miDeleteFile.Click += MiDeleteFile_Click;
@@ -300,9 +301,9 @@ public class ModpackPage : UserControl
                 try
                 {
                     var fileName = Path.GetFileName(p.file);
-                    lblSyncStatus.Text = $"Status: {fileName} ({p.percent:P0})";
+                    lblSyncStatus.Text = $"Status: {fileName} ({p.percent:0}%)";
 
-                    var percentInt = (int)Math.Round(p.percent * 100);
+                    var percentInt = (int)Math.Round(p.percent);
                     if (percentInt < progressSync.Minimum)
                         percentInt = progressSync.Minimum;
                     if (percentInt > progressSync.Maximum)
@@ -762,7 +763,7 @@ public class ModpackPage : UserControl
             }
 
             var start = Math.Max(0, lines.Length - LogPreviewLines);
-            var part = lines[start..];
+            var part = lines.Skip(start);
 
             txtLogPreview.Text = string.Join(Environment.NewLine, part);
         }
