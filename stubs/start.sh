@@ -29,9 +29,15 @@ if [ "$with_launcher" = 1 ]; then
 fi
 dotnet build stubs/Server/Server.csproj
 bash stubs/minecraft/build.sh
+mkdir -p "$run"
+
+# kernel32-Stand-in (RAM-Abfrage der Seiten) bauen und Mono per eigener Konfiguration darauf verweisen
+cc -shared -fPIC -o "$run/libkernel32-stand-in.so" stubs/kernel32/kernel32.c
+sed 's|<dllmap dll="i:kernel32.dll">|&\n\t\t<dllentry dll="'"$run"'/libkernel32-stand-in.so" name="GetPhysicallyInstalledSystemMemory" target="GetPhysicallyInstalledSystemMemory"/>|' \
+    /etc/mono/config >"$run/mono-config"
+export MONO_CONFIG="$run/mono-config"
 
 # ------------------------------------------------------------------ Stand-ins starten / stoppen
-mkdir -p "$run"
 
 # Läuft noch ein Stand-in aus einem früheren Aufruf (PID-Datei), wird nur dieser Prozess beendet.
 stop_standin() {
@@ -133,10 +139,12 @@ if [ "$with_launcher" = 0 ]; then
 fi
 
 echo "== Starte Launcher: $launcher_exe"
+# Nach einem Selbst-Update startet der Launcher sich neu: auf den neuen Prozess warten
+run_launcher='mono "$0"; while pgrep -f "^[^ ]*mono[^ ]* $0" >/dev/null; do sleep 1; done'
 status=0
 if [ -n "${DISPLAY:-}" ]; then
-    mono "$launcher_exe" || status=$?
+    bash -c "$run_launcher" "$launcher_exe" || status=$?
 else
-    xvfb-run -a -s "-screen 0 1400x900x24" mono "$launcher_exe" || status=$?
+    xvfb-run -a -s "-screen 0 1400x900x24" bash -c "$run_launcher" "$launcher_exe" || status=$?
 fi
 exit "$status"

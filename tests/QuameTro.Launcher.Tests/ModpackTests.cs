@@ -4,12 +4,17 @@ using QuameTro.Launcher.Core.Models;
 using QuameTro.Launcher.Core.Services;
 using QuameTro.Launcher.Core.Settings;
 using QuameTro.Launcher.Core.Update;
+using FontAwesome.Sharp;
+using QuameTro.Launcher.UI;
+using QuameTro.Launcher.UI.Components;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 
 namespace QuameTro.Launcher.Tests
@@ -64,6 +69,35 @@ namespace QuameTro.Launcher.Tests
             Assert.Equal(new[] { "mods/fremd.jar", "notiz.txt" }, second.RemovedMods.OrderBy(x => x));
             Assert.Equal("core", File.ReadAllText(Path.Combine(game, "mods", "core.jar")));
             Assert.False(File.Exists(Path.Combine(game, "notiz.txt")));
+        }
+
+        [Fact]
+        public void Modpack_page_syncs_with_percent_progress_and_has_its_context_menu()
+        {
+            Ui.Run(() =>
+            {
+                using var main = new MainForm(new LauncherCore());
+                main.Show();
+                Ui.Field<IconButton>(main, "btnModpack").PerformClick();
+                var page = Ui.Field<ModpackPage>(main, "_modpackPage");
+                Assert.True(Ui.Pump(() => page.Visible));
+                var status = Ui.Field<Label>(page, "lblSyncStatus");
+                var hash = Ui.Field<Label>(page, "lblLocalHash");
+                var seen = new List<string>();
+                status.TextChanged += (_, __) => seen.Add(status.Text);
+                Assert.True(Ui.Pump(() => status.Text == "Status: Bereit."));
+                if (Directory.Exists(_settings.GameDirectory)) Directory.Delete(_settings.GameDirectory, true);
+
+                ModpackPage.btnSync.PerformClick();
+
+                Assert.True(Ui.Pump(() => seen.Contains("Fertig: 4 neu, 0 aktualisiert, 0 entfernt.")), string.Join(" | ", seen));
+                Assert.True(Ui.Pump(() => hash.Text == "Hash-Status: OK (4/4)"), hash.Text);
+                Assert.True(seen.Contains("Status: core.jar (100%)"), string.Join(" | ", seen));
+                var list = Ui.Field<ListBox>(page, "listFiles");
+                Assert.Same(Ui.Field<ContextMenuStrip>(page, "ctxFileList"), list.ContextMenuStrip);
+                Assert.Contains(list.Items.Cast<object>(), i => i.ToString().StartsWith("[OK] mods/core.jar"));
+                main.Hide();
+            });
         }
 
         [Fact]

@@ -135,6 +135,7 @@ namespace QuameTro.Launcher.Tests
                 Assert.Equal("Spieler: 3 / 20", Ui.Field<Label>(play, "lblOnline").Text);
                 Assert.True(Ui.Pump(() => Ui.Field<Label>(dashboard, "lblServerState").Text == "Status: ONLINE"));
                 Assert.Equal("Spieler: 3 / 20", Ui.Field<Label>(dashboard, "lblOnlinePlayers").Text);
+                Assert.Equal("Sync: NICHT AKTUELL", Ui.Field<Label>(dashboard, "lblSyncState").Text);
                 main.Hide();
             });
         }

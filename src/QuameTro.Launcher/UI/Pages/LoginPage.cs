@@ -209,8 +209,6 @@ public class LoginPage : MaterialForm
         var settings = SettingsManager.Current;
         lblVersionlbl.Text =
             $"Launcher v{settings.LauncherVersion} - Modpack v{settings.ModpackVersion}";
-        txtUsername.Text = settings.User?.Username ?? "";
-        chkRememberMe.Checked = settings.RememberMe;
 
         // Events
         btnLogin.Click += async (s, e) => await HandleLoginAsync();
