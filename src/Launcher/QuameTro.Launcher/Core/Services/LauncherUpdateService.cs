@@ -53,7 +53,7 @@ namespace QuameTro.Launcher.Core.Services
         public void StartExternalUpdater(string newExePath)
         {
             // Laufende EXE umbenennen (auch unter Windows erlaubt), neue an ihre Stelle setzen
-            string currentExe = Assembly.GetEntryAssembly()?.Location ?? Process.GetCurrentProcess().MainModule!.FileName;
+            string currentExe = Assembly.GetEntryAssembly()!.Location;
             string oldExe = currentExe + ".old";
 
             if (File.Exists(oldExe))
