@@ -82,6 +82,29 @@ namespace QuameTro.Launcher.Tests
         }
 
         [Fact]
+        public void Play_with_modpack_sync_keeps_the_buttons_locked_until_minecraft_ends()
+        {
+            LogIn();
+            _settings.ModpackVersion = "1.0.0";
+            Ui.Run(() =>
+            {
+                using var main = new MainForm(new LauncherCore());
+                main.Show();
+                ShowPlayPage(main);
+                var boxes = Ui.AnswerMessageBoxes(DialogResult.Yes);
+
+                PlayPage.btnPlay.PerformClick();
+
+                Assert.True(Ui.Pump(() => PlayPage.btnPlay.Text == "Minecraft läuft..."));
+                Assert.Contains("Modpack-Update", boxes);
+                Assert.False(PlayPage.btnPlay.Enabled || ModpackPage.btnSync.Enabled || SettingsPage.btnModpackSync.Enabled);
+                Assert.True(Ui.Pump(() => PlayPage.btnPlay.Text == "▶ SPIEL STARTEN"));
+                Assert.True(PlayPage.btnPlay.Enabled && ModpackPage.btnSync.Enabled);
+                main.Hide();
+            });
+        }
+
+        [Fact]
         public void Play_without_login_says_so_and_starts_nothing()
         {
             Ui.Run(() =>

@@ -299,7 +299,7 @@ namespace QuameTro.Launcher.UI.Components
                     if (dialogResult == DialogResult.Yes)
                     {
                         btnPlay.Text = "Synchronisiere Modpack...";
-                        await SyncModpackAsync();
+                        await SyncModpackAsync(releaseButtons: false);
                     }
                 }
 
@@ -363,7 +363,7 @@ namespace QuameTro.Launcher.UI.Components
             return process.WaitForExitAsync();
         }
 
-        private async Task SyncModpackAsync()
+        private async Task SyncModpackAsync(bool releaseButtons = true)
         {
             SettingsPage.btnModpackSync.Enabled = false;
             SettingsPage.btnModpackRepair.Enabled = false;
@@ -415,14 +415,18 @@ namespace QuameTro.Launcher.UI.Components
             }
             finally
             {
-                SettingsPage.btnModpackSync.Enabled = true;
-                SettingsPage.btnModpackRepair.Enabled = true;
-                btnPlay.Enabled = true;
-                btnRepairSync.Enabled = true;
-                btnCheckModpack.Enabled = true;
+                // Vor dem Spielstart bleiben die Buttons gesperrt, bis das Spiel beendet ist
+                if (releaseButtons)
+                {
+                    SettingsPage.btnModpackSync.Enabled = true;
+                    SettingsPage.btnModpackRepair.Enabled = true;
+                    btnPlay.Enabled = true;
+                    btnRepairSync.Enabled = true;
+                    btnCheckModpack.Enabled = true;
 
-                ModpackPage.btnRepair.Enabled = true;
-                ModpackPage.btnSync.Enabled = true;
+                    ModpackPage.btnRepair.Enabled = true;
+                    ModpackPage.btnSync.Enabled = true;
+                }
             }
         }
 
