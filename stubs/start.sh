@@ -10,7 +10,7 @@ cd "$root"
 run="$root/.run"
 config="$root/stubs/Server/server.json"
 server_exe="$root/stubs/Server/bin/Debug/net48/QuameTro.Stubs.Server.exe"
-launcher_exe="$root/src/bin/Debug/net48/QuameTro.Launcher.exe"
+launcher_exe="$root/src/QuameTro.Launcher/bin/Debug/net48/QuameTro.Launcher.exe"
 with_launcher=1
 case "${1:-}" in
     --ohne-launcher|--no-launcher) with_launcher=0 ;;
@@ -25,7 +25,7 @@ export TMPDIR="${TMPDIR:-/tmp}"
 # ------------------------------------------------------------------ bauen
 echo "== Baue Launcher, Stand-in-Server und Minecraft-Stand-in"
 if [ "$with_launcher" = 1 ]; then
-    dotnet build src/QuameTro.Launcher.csproj -c Debug
+    dotnet build src/QuameTro.Launcher/QuameTro.Launcher.csproj -c Debug
 fi
 dotnet build stubs/Server/Server.csproj
 bash stubs/minecraft/build.sh
