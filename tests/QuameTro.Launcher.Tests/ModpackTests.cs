@@ -92,7 +92,7 @@ namespace QuameTro.Launcher.Tests
 
                 Assert.True(Ui.Pump(() => seen.Contains("Fertig: 4 neu, 0 aktualisiert, 0 entfernt.")), string.Join(" | ", seen));
                 Assert.True(Ui.Pump(() => hash.Text == "Hash-Status: OK (4/4)"), hash.Text);
-                Assert.True(seen.Contains("Status: core.jar (100%)"), string.Join(" | ", seen));
+                Assert.True(Ui.Pump(() => seen.Contains("Status: core.jar (100%)")), string.Join(" | ", seen));
                 var list = Ui.Field<ListBox>(page, "listFiles");
                 Assert.Same(Ui.Field<ContextMenuStrip>(page, "ctxFileList"), list.ContextMenuStrip);
                 Assert.Contains(list.Items.Cast<object>(), i => i.ToString().StartsWith("[OK] mods/core.jar"));
