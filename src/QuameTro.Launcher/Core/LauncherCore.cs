@@ -57,10 +57,10 @@ namespace QuameTro.Launcher.Core
         // --------------------------------------------------------------
         // AUTH – Weiterleitungen
         // --------------------------------------------------------------
-        public Task<(bool Success, string? Token)> LoginAsync(string username, string password, bool remember)
+        public Task<(bool Success, string? ErrorMessage)> LoginAsync(string username, string password, bool remember)
             => Auth.LoginAsync(username, password, remember);
 
-        public Task<(bool Success, string? Token)> RegisterAsync(string username, string email, string password, bool remember)
+        public Task<(bool Success, string? ErrorMessage)> RegisterAsync(string username, string email, string password, bool remember)
             => Auth.RegisterAsync(username, email, password, remember);
 
         public void Logout() => Auth.Logout();
