@@ -72,7 +72,7 @@ namespace QuameTro.Launcher.UI
             var settings = SettingsManager.Current;
 
 
-            lblVersionlbl.Text = $"Launcher v{settings.LauncherVersion} - Modpack v{settings.ModpackVersion}";
+            lblVersion.Text = $"Launcher v{settings.LauncherVersion} - Modpack v{settings.ModpackVersion}";
 
             _modpackPage = new ModpackPage(_core);
             _playPage = new PlayPage(_core);
@@ -242,7 +242,7 @@ namespace QuameTro.Launcher.UI
             _navAnimCts = new CancellationTokenSource();
             var ct = _navAnimCts.Token;
 
-            ResetButtons(); // volta todos para o estado base
+            ResetButtons(); // alle Buttons auf den Grundzustand zurücksetzen
 
             try
             {
@@ -259,7 +259,7 @@ namespace QuameTro.Launcher.UI
             }
             catch (OperationCanceledException)
             {
-                return; // cancelado -> não troca a página
+                return; // abgebrochen -> Seite nicht wechseln
             }
 
             ShowPage(pageType);
@@ -354,12 +354,12 @@ namespace QuameTro.Launcher.UI
             OnRequestExit?.Invoke();
         }
 
-        private void foreverClose1_Click(object sender, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
 
-        private void foreverMinimize1_Click_1(object sender, EventArgs e)
+        private void btnMinimize_Click(object sender, EventArgs e)
         {
             this.WindowState = FormWindowState.Minimized;
         }
@@ -372,10 +372,10 @@ namespace QuameTro.Launcher.UI
         private FontAwesome.Sharp.IconButton btnAccount;
         private FontAwesome.Sharp.IconButton btnSettings;
         private FontAwesome.Sharp.IconButton btnNews;
-        private MaterialSkin.Controls.MaterialLabel lblVersionlbl;
+        private MaterialSkin.Controls.MaterialLabel lblVersion;
         private Panel panelNavContent;
-        private FontAwesome.Sharp.IconButton iconButton2;
-        private FontAwesome.Sharp.IconButton iconButton1;
+        private FontAwesome.Sharp.IconButton btnClose;
+        private FontAwesome.Sharp.IconButton btnMinimize;
 
         protected override void Dispose(bool disposing)
         {
@@ -390,7 +390,7 @@ namespace QuameTro.Launcher.UI
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
             panelNavbar = new Panel();
-            lblVersionlbl = new MaterialSkin.Controls.MaterialLabel();
+            lblVersion = new MaterialSkin.Controls.MaterialLabel();
             btnAccount = new FontAwesome.Sharp.IconButton();
             btnSettings = new FontAwesome.Sharp.IconButton();
             btnNews = new FontAwesome.Sharp.IconButton();
@@ -398,15 +398,15 @@ namespace QuameTro.Launcher.UI
             btnPlay = new FontAwesome.Sharp.IconButton();
             btnDashboard = new FontAwesome.Sharp.IconButton();
             panelNavContent = new Panel();
-            iconButton2 = new FontAwesome.Sharp.IconButton();
-            iconButton1 = new FontAwesome.Sharp.IconButton();
+            btnClose = new FontAwesome.Sharp.IconButton();
+            btnMinimize = new FontAwesome.Sharp.IconButton();
             panelNavbar.SuspendLayout();
             SuspendLayout();
             // 
             // panelNavbar
             // 
             panelNavbar.BackColor = Color.FromArgb(30, 41, 59);
-            panelNavbar.Controls.Add(lblVersionlbl);
+            panelNavbar.Controls.Add(lblVersion);
             panelNavbar.Controls.Add(btnAccount);
             panelNavbar.Controls.Add(btnSettings);
             panelNavbar.Controls.Add(btnNews);
@@ -419,23 +419,23 @@ namespace QuameTro.Launcher.UI
             panelNavbar.Size = new Size(210, 720);
             panelNavbar.TabIndex = 0;
             // 
-            // lblVersionlbl
+            // lblVersion
             // 
-            lblVersionlbl.Anchor = AnchorStyles.None;
-            lblVersionlbl.AutoSize = true;
-            lblVersionlbl.BackColor = Color.FromArgb(237, 242, 246);
-            lblVersionlbl.Depth = 0;
-            lblVersionlbl.Font = new Font("Roboto", 12F, FontStyle.Italic, GraphicsUnit.Pixel);
-            lblVersionlbl.FontType = MaterialSkin.MaterialSkinManager.fontType.Body1;
-            lblVersionlbl.ForeColor = Color.FromArgb(237, 242, 246);
-            lblVersionlbl.HighEmphasis = true;
-            lblVersionlbl.Location = new Point(18, 698);
-            lblVersionlbl.Margin = new Padding(5);
-            lblVersionlbl.MouseState = MaterialSkin.MouseState.HOVER;
-            lblVersionlbl.Name = "lblVersionlbl";
-            lblVersionlbl.Size = new Size(176, 14);
-            lblVersionlbl.TabIndex = 6;
-            lblVersionlbl.Text = "Launcher v1.0.0 - Modpack 1.0.0";
+            lblVersion.Anchor = AnchorStyles.None;
+            lblVersion.AutoSize = true;
+            lblVersion.BackColor = Color.FromArgb(237, 242, 246);
+            lblVersion.Depth = 0;
+            lblVersion.Font = new Font("Roboto", 12F, FontStyle.Italic, GraphicsUnit.Pixel);
+            lblVersion.FontType = MaterialSkin.MaterialSkinManager.fontType.Body1;
+            lblVersion.ForeColor = Color.FromArgb(237, 242, 246);
+            lblVersion.HighEmphasis = true;
+            lblVersion.Location = new Point(18, 698);
+            lblVersion.Margin = new Padding(5);
+            lblVersion.MouseState = MaterialSkin.MouseState.HOVER;
+            lblVersion.Name = "lblVersion";
+            lblVersion.Size = new Size(176, 14);
+            lblVersion.TabIndex = 6;
+            lblVersion.Text = "Launcher v1.0.0 - Modpack 1.0.0";
             // 
             // btnAccount
             // 
@@ -575,53 +575,53 @@ namespace QuameTro.Launcher.UI
             panelNavContent.Size = new Size(990, 696);
             panelNavContent.TabIndex = 1;
             // 
-            // iconButton2
+            // btnClose
             // 
-            iconButton2.BackColor = Color.Red;
-            iconButton2.FlatAppearance.BorderColor = Color.Yellow;
-            iconButton2.FlatAppearance.BorderSize = 0;
-            iconButton2.FlatAppearance.MouseDownBackColor = Color.Yellow;
-            iconButton2.FlatAppearance.MouseOverBackColor = Color.Yellow;
-            iconButton2.IconChar = FontAwesome.Sharp.IconChar.Xmark;
-            iconButton2.IconColor = Color.Red;
-            iconButton2.IconFont = FontAwesome.Sharp.IconFont.Auto;
-            iconButton2.IconSize = 10000;
-            iconButton2.Location = new Point(1177, 2);
-            iconButton2.Margin = new Padding(0);
-            iconButton2.Name = "iconButton2";
-            iconButton2.Padding = new Padding(4);
-            iconButton2.Size = new Size(20, 20);
-            iconButton2.TabIndex = 12;
-            iconButton2.UseVisualStyleBackColor = false;
-            iconButton2.Click += foreverClose1_Click;
+            btnClose.BackColor = Color.Red;
+            btnClose.FlatAppearance.BorderColor = Color.Yellow;
+            btnClose.FlatAppearance.BorderSize = 0;
+            btnClose.FlatAppearance.MouseDownBackColor = Color.Yellow;
+            btnClose.FlatAppearance.MouseOverBackColor = Color.Yellow;
+            btnClose.IconChar = FontAwesome.Sharp.IconChar.Xmark;
+            btnClose.IconColor = Color.Red;
+            btnClose.IconFont = FontAwesome.Sharp.IconFont.Auto;
+            btnClose.IconSize = 10000;
+            btnClose.Location = new Point(1177, 2);
+            btnClose.Margin = new Padding(0);
+            btnClose.Name = "btnClose";
+            btnClose.Padding = new Padding(4);
+            btnClose.Size = new Size(20, 20);
+            btnClose.TabIndex = 12;
+            btnClose.UseVisualStyleBackColor = false;
+            btnClose.Click += btnClose_Click;
             // 
-            // iconButton1
+            // btnMinimize
             // 
-            iconButton1.BackColor = Color.Yellow;
-            iconButton1.FlatAppearance.BorderColor = Color.Yellow;
-            iconButton1.FlatAppearance.BorderSize = 0;
-            iconButton1.FlatAppearance.MouseDownBackColor = Color.Yellow;
-            iconButton1.FlatAppearance.MouseOverBackColor = Color.Yellow;
-            iconButton1.IconChar = FontAwesome.Sharp.IconChar.Xmark;
-            iconButton1.IconColor = Color.Yellow;
-            iconButton1.IconFont = FontAwesome.Sharp.IconFont.Auto;
-            iconButton1.IconSize = 10000;
-            iconButton1.Location = new Point(1157, 2);
-            iconButton1.Margin = new Padding(0);
-            iconButton1.Name = "iconButton1";
-            iconButton1.Padding = new Padding(4);
-            iconButton1.Size = new Size(20, 20);
-            iconButton1.TabIndex = 11;
-            iconButton1.UseVisualStyleBackColor = false;
-            iconButton1.Click += foreverMinimize1_Click_1;
+            btnMinimize.BackColor = Color.Yellow;
+            btnMinimize.FlatAppearance.BorderColor = Color.Yellow;
+            btnMinimize.FlatAppearance.BorderSize = 0;
+            btnMinimize.FlatAppearance.MouseDownBackColor = Color.Yellow;
+            btnMinimize.FlatAppearance.MouseOverBackColor = Color.Yellow;
+            btnMinimize.IconChar = FontAwesome.Sharp.IconChar.Xmark;
+            btnMinimize.IconColor = Color.Yellow;
+            btnMinimize.IconFont = FontAwesome.Sharp.IconFont.Auto;
+            btnMinimize.IconSize = 10000;
+            btnMinimize.Location = new Point(1157, 2);
+            btnMinimize.Margin = new Padding(0);
+            btnMinimize.Name = "btnMinimize";
+            btnMinimize.Padding = new Padding(4);
+            btnMinimize.Size = new Size(20, 20);
+            btnMinimize.TabIndex = 11;
+            btnMinimize.UseVisualStyleBackColor = false;
+            btnMinimize.Click += btnMinimize_Click;
             // 
             // MainForm
             // 
             BackColor = Color.FromArgb(237, 242, 246);
             ClientSize = new Size(1200, 720);
             ControlBox = false;
-            Controls.Add(iconButton2);
-            Controls.Add(iconButton1);
+            Controls.Add(btnClose);
+            Controls.Add(btnMinimize);
             Controls.Add(panelNavContent);
             Controls.Add(panelNavbar);
             ForeColor = Color.FromArgb(237, 242, 246);

@@ -25,10 +25,10 @@ public class LoginPage : MaterialForm
         lblStatus = new MaterialLabel();
         panelBranding = new Panel();
         panelLogin = new Panel();
-        lblVersionlbl = new MaterialLabel();
+        lblVersion = new MaterialLabel();
         lblHeaderLogin = new MaterialLabel();
-        iconButton1 = new IconButton();
-        iconButton2 = new IconButton();
+        btnMinimize = new IconButton();
+        btnClose = new IconButton();
         panelLogin.SuspendLayout();
         SuspendLayout();
         txtUsername.Depth = 0;
@@ -101,7 +101,7 @@ public class LoginPage : MaterialForm
         panelLogin.Controls.Add(chkRememberMe);
         panelLogin.Controls.Add(btnLogin);
         panelLogin.Controls.Add(btnToRegister);
-        panelLogin.Controls.Add(lblVersionlbl);
+        panelLogin.Controls.Add(lblVersion);
         panelLogin.Location = new Point(660, 24);
         panelLogin.Name = "panelLogin";
         panelLogin.Size = new Size(620, 696);
@@ -116,47 +116,47 @@ public class LoginPage : MaterialForm
         lblHeaderLogin.Size = new Size(172, 72);
         lblHeaderLogin.TabIndex = 7;
         lblHeaderLogin.Text = "Login";
-        lblVersionlbl.Anchor = AnchorStyles.None;
-        lblVersionlbl.AutoSize = true;
-        lblVersionlbl.Depth = 0;
-        lblVersionlbl.Font = new Font("Roboto", 12f, FontStyle.Italic, GraphicsUnit.Pixel);
-        lblVersionlbl.FontType = MaterialSkinManager.fontType.Body1;
-        lblVersionlbl.Location = new Point(436, 674);
-        lblVersionlbl.Margin = new Padding(5);
-        lblVersionlbl.MouseState = MouseState.HOVER;
-        lblVersionlbl.Name = "lblVersionlbl";
-        lblVersionlbl.Size = new Size(176, 14);
-        lblVersionlbl.TabIndex = 5;
-        lblVersionlbl.Text = "Launcher v1.0.0 - Modpack 1.0.0";
-        iconButton1.BackColor = Color.Yellow;
-        iconButton1.FlatAppearance.BorderSize = 0;
-        iconButton1.IconChar = IconChar.Xmark;
-        iconButton1.IconColor = Color.Yellow;
-        iconButton1.IconFont = IconFont.Auto;
-        iconButton1.Location = new Point(1237, 1);
-        iconButton1.Margin = new Padding(0);
-        iconButton1.Name = "iconButton1";
-        iconButton1.Size = new Size(20, 20);
-        iconButton1.TabIndex = 4;
-        iconButton1.UseVisualStyleBackColor = false;
-        iconButton1.Click += foreverMinimize1_Click;
-        iconButton2.BackColor = Color.Red;
-        iconButton2.FlatAppearance.BorderSize = 0;
-        iconButton2.IconChar = IconChar.Xmark;
-        iconButton2.IconColor = Color.Red;
-        iconButton2.IconFont = IconFont.Auto;
-        iconButton2.Location = new Point(1257, 1);
-        iconButton2.Margin = new Padding(0);
-        iconButton2.Name = "iconButton2";
-        iconButton2.Size = new Size(20, 20);
-        iconButton2.TabIndex = 5;
-        iconButton2.UseVisualStyleBackColor = false;
-        iconButton2.Click += foreverClose2_Click;
+        lblVersion.Anchor = AnchorStyles.None;
+        lblVersion.AutoSize = true;
+        lblVersion.Depth = 0;
+        lblVersion.Font = new Font("Roboto", 12f, FontStyle.Italic, GraphicsUnit.Pixel);
+        lblVersion.FontType = MaterialSkinManager.fontType.Body1;
+        lblVersion.Location = new Point(436, 674);
+        lblVersion.Margin = new Padding(5);
+        lblVersion.MouseState = MouseState.HOVER;
+        lblVersion.Name = "lblVersion";
+        lblVersion.Size = new Size(176, 14);
+        lblVersion.TabIndex = 5;
+        lblVersion.Text = "Launcher v1.0.0 - Modpack 1.0.0";
+        btnMinimize.BackColor = Color.Yellow;
+        btnMinimize.FlatAppearance.BorderSize = 0;
+        btnMinimize.IconChar = IconChar.Xmark;
+        btnMinimize.IconColor = Color.Yellow;
+        btnMinimize.IconFont = IconFont.Auto;
+        btnMinimize.Location = new Point(1237, 1);
+        btnMinimize.Margin = new Padding(0);
+        btnMinimize.Name = "btnMinimize";
+        btnMinimize.Size = new Size(20, 20);
+        btnMinimize.TabIndex = 4;
+        btnMinimize.UseVisualStyleBackColor = false;
+        btnMinimize.Click += btnMinimize_Click;
+        btnClose.BackColor = Color.Red;
+        btnClose.FlatAppearance.BorderSize = 0;
+        btnClose.IconChar = IconChar.Xmark;
+        btnClose.IconColor = Color.Red;
+        btnClose.IconFont = IconFont.Auto;
+        btnClose.Location = new Point(1257, 1);
+        btnClose.Margin = new Padding(0);
+        btnClose.Name = "btnClose";
+        btnClose.Size = new Size(20, 20);
+        btnClose.TabIndex = 5;
+        btnClose.UseVisualStyleBackColor = false;
+        btnClose.Click += btnClose_Click;
         BackColor = Color.FromArgb(237, 242, 246);
         ClientSize = new Size(1280, 720);
         ControlBox = false;
-        Controls.Add(iconButton2);
-        Controls.Add(iconButton1);
+        Controls.Add(btnClose);
+        Controls.Add(btnMinimize);
         Controls.Add(panelLogin);
         Controls.Add(panelBranding);
         FormStyle = MaterialForm.FormStyles.ActionBar_None;
@@ -207,7 +207,7 @@ public class LoginPage : MaterialForm
 
         // Version im Footer
         var settings = SettingsManager.Current;
-        lblVersionlbl.Text =
+        lblVersion.Text =
             $"Launcher v{settings.LauncherVersion} - Modpack v{settings.ModpackVersion}";
 
         // Events
@@ -315,12 +315,12 @@ public class LoginPage : MaterialForm
         OnRequestExit?.Invoke();
     }
 
-    private void foreverClose2_Click(object sender, EventArgs e)
+    private void btnClose_Click(object sender, EventArgs e)
     {
         Application.Exit();
     }
 
-    private void foreverMinimize1_Click(object sender, EventArgs e)
+    private void btnMinimize_Click(object sender, EventArgs e)
     {
         WindowState = FormWindowState.Minimized;
     }
@@ -343,8 +343,8 @@ public class LoginPage : MaterialForm
     private MaterialLabel lblStatus;
     private Panel panelBranding;
     private Panel panelLogin;
-    private MaterialLabel lblVersionlbl;
+    private MaterialLabel lblVersion;
     private MaterialLabel lblHeaderLogin;
-    private IconButton iconButton1;
-    private IconButton iconButton2;
+    private IconButton btnMinimize;
+    private IconButton btnClose;
 }

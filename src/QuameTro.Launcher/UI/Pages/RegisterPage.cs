@@ -30,10 +30,10 @@ public class RegisterPage : MaterialForm
         lblStatus = new MaterialLabel();
         panelBranding = new Panel();
         panelRegister = new Panel();
-        lblVersionlbl = new MaterialLabel();
+        lblVersion = new MaterialLabel();
         lblHeaderRegister = new MaterialLabel();
-        iconButton1 = new IconButton();
-        iconButton2 = new IconButton();
+        btnMinimize = new IconButton();
+        btnClose = new IconButton();
         panelRegister.SuspendLayout();
         SuspendLayout();
         txtUsername.AnimateReadOnly = false;
@@ -206,7 +206,7 @@ public class RegisterPage : MaterialForm
         panelRegister.Controls.Add(chkAcceptTos);
         panelRegister.Controls.Add(btnRegister);
         panelRegister.Controls.Add(btnBackToLogin);
-        panelRegister.Controls.Add(lblVersionlbl);
+        panelRegister.Controls.Add(lblVersion);
         panelRegister.Location = new Point(660, 24);
         panelRegister.Name = "panelRegister";
         panelRegister.Size = new Size(620, 696);
@@ -221,57 +221,57 @@ public class RegisterPage : MaterialForm
         lblHeaderRegister.Size = new Size(348, 72);
         lblHeaderRegister.TabIndex = 7;
         lblHeaderRegister.Text = "Registrierung";
-        lblVersionlbl.Anchor = AnchorStyles.None;
-        lblVersionlbl.AutoSize = true;
-        lblVersionlbl.Depth = 0;
-        lblVersionlbl.Font = new Font("Roboto", 12f, FontStyle.Italic, GraphicsUnit.Pixel);
-        lblVersionlbl.FontType = MaterialSkinManager.fontType.Body1;
-        lblVersionlbl.Location = new Point(436, 674);
-        lblVersionlbl.Margin = new Padding(5);
-        lblVersionlbl.MouseState = MouseState.HOVER;
-        lblVersionlbl.Name = "lblVersionlbl";
-        lblVersionlbl.Size = new Size(176, 14);
-        lblVersionlbl.TabIndex = 5;
-        lblVersionlbl.Text = "Launcher v1.0.0 - Modpack 1.0.0";
-        iconButton1.BackColor = Color.Yellow;
-        iconButton1.FlatAppearance.BorderColor = Color.Yellow;
-        iconButton1.FlatAppearance.BorderSize = 0;
-        iconButton1.FlatAppearance.MouseDownBackColor = Color.Yellow;
-        iconButton1.FlatAppearance.MouseOverBackColor = Color.Yellow;
-        iconButton1.IconChar = IconChar.Xmark;
-        iconButton1.IconColor = Color.Yellow;
-        iconButton1.IconFont = IconFont.Auto;
-        iconButton1.IconSize = 10000;
-        iconButton1.Location = new Point(1237, 1);
-        iconButton1.Margin = new Padding(0);
-        iconButton1.Name = "iconButton1";
-        iconButton1.Padding = new Padding(4);
-        iconButton1.Size = new Size(20, 20);
-        iconButton1.TabIndex = 4;
-        iconButton1.UseVisualStyleBackColor = false;
-        iconButton1.Click += foreverMinimize1_Click;
-        iconButton2.BackColor = Color.Red;
-        iconButton2.FlatAppearance.BorderColor = Color.Yellow;
-        iconButton2.FlatAppearance.BorderSize = 0;
-        iconButton2.FlatAppearance.MouseDownBackColor = Color.Yellow;
-        iconButton2.FlatAppearance.MouseOverBackColor = Color.Yellow;
-        iconButton2.IconChar = IconChar.Xmark;
-        iconButton2.IconColor = Color.Red;
-        iconButton2.IconFont = IconFont.Auto;
-        iconButton2.IconSize = 10000;
-        iconButton2.Location = new Point(1257, 1);
-        iconButton2.Margin = new Padding(0);
-        iconButton2.Name = "iconButton2";
-        iconButton2.Padding = new Padding(4);
-        iconButton2.Size = new Size(20, 20);
-        iconButton2.TabIndex = 5;
-        iconButton2.UseVisualStyleBackColor = false;
-        iconButton2.Click += foreverClose2_Click;
+        lblVersion.Anchor = AnchorStyles.None;
+        lblVersion.AutoSize = true;
+        lblVersion.Depth = 0;
+        lblVersion.Font = new Font("Roboto", 12f, FontStyle.Italic, GraphicsUnit.Pixel);
+        lblVersion.FontType = MaterialSkinManager.fontType.Body1;
+        lblVersion.Location = new Point(436, 674);
+        lblVersion.Margin = new Padding(5);
+        lblVersion.MouseState = MouseState.HOVER;
+        lblVersion.Name = "lblVersion";
+        lblVersion.Size = new Size(176, 14);
+        lblVersion.TabIndex = 5;
+        lblVersion.Text = "Launcher v1.0.0 - Modpack 1.0.0";
+        btnMinimize.BackColor = Color.Yellow;
+        btnMinimize.FlatAppearance.BorderColor = Color.Yellow;
+        btnMinimize.FlatAppearance.BorderSize = 0;
+        btnMinimize.FlatAppearance.MouseDownBackColor = Color.Yellow;
+        btnMinimize.FlatAppearance.MouseOverBackColor = Color.Yellow;
+        btnMinimize.IconChar = IconChar.Xmark;
+        btnMinimize.IconColor = Color.Yellow;
+        btnMinimize.IconFont = IconFont.Auto;
+        btnMinimize.IconSize = 10000;
+        btnMinimize.Location = new Point(1237, 1);
+        btnMinimize.Margin = new Padding(0);
+        btnMinimize.Name = "btnMinimize";
+        btnMinimize.Padding = new Padding(4);
+        btnMinimize.Size = new Size(20, 20);
+        btnMinimize.TabIndex = 4;
+        btnMinimize.UseVisualStyleBackColor = false;
+        btnMinimize.Click += btnMinimize_Click;
+        btnClose.BackColor = Color.Red;
+        btnClose.FlatAppearance.BorderColor = Color.Yellow;
+        btnClose.FlatAppearance.BorderSize = 0;
+        btnClose.FlatAppearance.MouseDownBackColor = Color.Yellow;
+        btnClose.FlatAppearance.MouseOverBackColor = Color.Yellow;
+        btnClose.IconChar = IconChar.Xmark;
+        btnClose.IconColor = Color.Red;
+        btnClose.IconFont = IconFont.Auto;
+        btnClose.IconSize = 10000;
+        btnClose.Location = new Point(1257, 1);
+        btnClose.Margin = new Padding(0);
+        btnClose.Name = "btnClose";
+        btnClose.Padding = new Padding(4);
+        btnClose.Size = new Size(20, 20);
+        btnClose.TabIndex = 5;
+        btnClose.UseVisualStyleBackColor = false;
+        btnClose.Click += btnClose_Click;
         BackColor = Color.FromArgb(237, 242, 246);
         ClientSize = new Size(1280, 720);
         ControlBox = false;
-        Controls.Add(iconButton2);
-        Controls.Add(iconButton1);
+        Controls.Add(btnClose);
+        Controls.Add(btnMinimize);
         Controls.Add(panelRegister);
         Controls.Add(panelBranding);
         FormStyle = MaterialForm.FormStyles.ActionBar_None;
@@ -315,7 +315,7 @@ public class RegisterPage : MaterialForm
 
         // Version im Footer
         var settings = SettingsManager.Current;
-        lblVersionlbl.Text =
+        lblVersion.Text =
             $"Launcher v{settings.LauncherVersion} - Modpack v{settings.ModpackVersion}";
 
         // Events
@@ -498,7 +498,7 @@ public class RegisterPage : MaterialForm
     }
 
     // -----------------------------
-    //  OnFormClosing (Status löschen!)
+    //  OnFormClosing
     // -----------------------------
     protected override void OnFormClosing(FormClosingEventArgs e)
     {
@@ -507,12 +507,12 @@ public class RegisterPage : MaterialForm
         OnRequestExit?.Invoke();
     }
 
-    private void foreverClose2_Click(object sender, EventArgs e)
+    private void btnClose_Click(object sender, EventArgs e)
     {
        Application.Exit();
     }
 
-    private void foreverMinimize1_Click(object sender, EventArgs e)
+    private void btnMinimize_Click(object sender, EventArgs e)
     {
         WindowState = FormWindowState.Minimized;
     }
@@ -537,8 +537,8 @@ public class RegisterPage : MaterialForm
     private MaterialLabel lblStatus;
     private Panel panelBranding;
     private Panel panelRegister;
-    private MaterialLabel lblVersionlbl;
+    private MaterialLabel lblVersion;
     private MaterialLabel lblHeaderRegister;
-    private IconButton iconButton1;
-    private IconButton iconButton2;
+    private IconButton btnMinimize;
+    private IconButton btnClose;
 }
