@@ -45,12 +45,12 @@ namespace QuameTro.Launcher.UI.Components
             lblServerState = new System.Windows.Forms.Label();
             lblOnlinePlayers = new System.Windows.Forms.Label();
             lblServerPing = new System.Windows.Forms.Label();
-            pictureBox1 = new System.Windows.Forms.PictureBox();
-            webView21 = new Microsoft.Web.WebView2.WinForms.WebView2();
+            pictureBoxLogo = new System.Windows.Forms.PictureBox();
+            webViewChangelog = new Microsoft.Web.WebView2.WinForms.WebView2();
             panelUser.SuspendLayout();
             panelServerStatus.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)pictureBox1).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)webView21).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)pictureBoxLogo).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)webViewChangelog).BeginInit();
             SuspendLayout();
             // 
             // lblHeaderDashboard
@@ -211,36 +211,36 @@ namespace QuameTro.Launcher.UI.Components
             lblServerPing.TabIndex = 3;
             lblServerPing.Text = "Ping: 0 ms";
             // 
-            // pictureBox1
+            // pictureBoxLogo
             // 
-            pictureBox1.BackgroundImage = Properties.Resources.Logo;
-            pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-            pictureBox1.Location = new System.Drawing.Point(330, 80);
-            pictureBox1.Name = "pictureBox1";
-            pictureBox1.Size = new System.Drawing.Size(340, 210);
-            pictureBox1.TabIndex = 3;
-            pictureBox1.TabStop = false;
+            pictureBoxLogo.BackgroundImage = Properties.Resources.Logo;
+            pictureBoxLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
+            pictureBoxLogo.Location = new System.Drawing.Point(330, 80);
+            pictureBoxLogo.Name = "pictureBoxLogo";
+            pictureBoxLogo.Size = new System.Drawing.Size(340, 210);
+            pictureBoxLogo.TabIndex = 3;
+            pictureBoxLogo.TabStop = false;
             // 
-            // webView21
+            // webViewChangelog
             // 
-            webView21.AllowExternalDrop = true;
-            webView21.CreationProperties = null;
-            webView21.DefaultBackgroundColor = System.Drawing.Color.White;
-            webView21.Location = new System.Drawing.Point(0, 318);
-            webView21.Name = "webView21";
-            webView21.Size = new System.Drawing.Size(990, 378);
-            webView21.Source = new System.Uri("https://changelog-portal.example/changelog_embed.php", System.UriKind.Absolute);
-            webView21.TabIndex = 1;
-            webView21.ZoomFactor = 1D;
+            webViewChangelog.AllowExternalDrop = true;
+            webViewChangelog.CreationProperties = null;
+            webViewChangelog.DefaultBackgroundColor = System.Drawing.Color.White;
+            webViewChangelog.Location = new System.Drawing.Point(0, 318);
+            webViewChangelog.Name = "webViewChangelog";
+            webViewChangelog.Size = new System.Drawing.Size(990, 378);
+            webViewChangelog.Source = new System.Uri("https://changelog-portal.example/changelog_embed.php", System.UriKind.Absolute);
+            webViewChangelog.TabIndex = 1;
+            webViewChangelog.ZoomFactor = 1D;
             // 
             // DashboardPage
             // 
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             BackColor = System.Drawing.Color.FromArgb(237, 242, 246);
-            Controls.Add(webView21);
+            Controls.Add(webViewChangelog);
             Controls.Add(lblHeaderDashboard);
             Controls.Add(panelUser);
-            Controls.Add(pictureBox1);
+            Controls.Add(pictureBoxLogo);
             Controls.Add(panelServerStatus);
             Margin = new System.Windows.Forms.Padding(0);
             Name = "DashboardPage";
@@ -249,8 +249,8 @@ namespace QuameTro.Launcher.UI.Components
             panelUser.PerformLayout();
             panelServerStatus.ResumeLayout(false);
             panelServerStatus.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)pictureBox1).EndInit();
-            ((System.ComponentModel.ISupportInitialize)webView21).EndInit();
+            ((System.ComponentModel.ISupportInitialize)pictureBoxLogo).EndInit();
+            ((System.ComponentModel.ISupportInitialize)webViewChangelog).EndInit();
             ResumeLayout(false);
         }
 
@@ -269,7 +269,7 @@ namespace QuameTro.Launcher.UI.Components
         private System.Windows.Forms.Label lblServerPing;
         private System.Windows.Forms.Label lblOnlinePlayers;
         private System.Windows.Forms.Label lblServerState;
-        private System.Windows.Forms.PictureBox pictureBox1;
-        private Microsoft.Web.WebView2.WinForms.WebView2 webView21;
+        private System.Windows.Forms.PictureBox pictureBoxLogo;
+        private Microsoft.Web.WebView2.WinForms.WebView2 webViewChangelog;
     }
 }

@@ -103,10 +103,7 @@ namespace QuameTro.Launcher.UI.Components
             {
                 var result = await _core.CheckForUpdatesAsync();
 
-                bool modpackUpdate = result.ModpackUpdateAvailable;
-                bool launcherUpdate = result.LauncherUpdateAvailable;
-
-                if (launcherUpdate || modpackUpdate)
+                if (result.LauncherUpdateAvailable || result.ModpackUpdateAvailable)
                 {
                     lblSyncState.Text = "Sync: NICHT AKTUELL";
                     lblSyncState.ForeColor = Color.DarkOrange;
@@ -198,11 +195,11 @@ namespace QuameTro.Launcher.UI.Components
             }
         }
 
-        private void SafeUi(Action a)
+        private void SafeUi(Action action)
         {
             if (IsDisposed) return;
-            if (InvokeRequired) BeginInvoke(a);
-            else a();
+            if (InvokeRequired) BeginInvoke(action);
+            else action();
         }
 
         private static string NormalizeMinecraftHost(string raw, out int? port)
