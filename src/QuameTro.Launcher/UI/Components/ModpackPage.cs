@@ -213,7 +213,7 @@ public class ModpackPage : UserControl
         lblLocalHash.Text = "Hash-Status: prüfe...";
         lblLocalSize.Text = "Größe: wird berechnet...";
 
-        var result = await Task.Run(() =>
+        var (okCount, missingCount, mismatchCount, localBytes, serverBytes) = await Task.Run(() =>
         {
             var okCount = 0;
             var missingCount = 0;
@@ -237,8 +237,8 @@ public class ModpackPage : UserControl
                     var fi = new FileInfo(localPath);
                     localBytes += fi.Length;
 
-                    var hash = hashService.VerifyFile(localPath, f.Sha256);
-                    if (hash)
+                    var hashOk = hashService.VerifyFile(localPath, f.Sha256);
+                    if (hashOk)
                         okCount++;
                     else
                         mismatchCount++;
@@ -251,8 +251,6 @@ public class ModpackPage : UserControl
 
             return (okCount, missingCount, mismatchCount, localBytes, serverBytes);
         });
-
-        var (okCount, missingCount, mismatchCount, localBytes, serverBytes2) = result;
 
         // UI
         if (manifest.Files.Count == 0)
@@ -270,7 +268,7 @@ public class ModpackPage : UserControl
         }
 
         var localMb = localBytes / 1024.0 / 1024.0;
-        var serverMb = serverBytes2 / 1024.0 / 1024.0;
+        var serverMb = serverBytes / 1024.0 / 1024.0;
         lblLocalSize.Text = $"Größe: {localMb:F1} / {serverMb:F1} MiB";
     }
 
@@ -418,13 +416,12 @@ public class ModpackPage : UserControl
                         status = "OK";
                     }
 
-                    var cat = GetCategoryFromPath(f.Path);
                     list.Add(new FileListItem
                     {
                         ManifestPath = f.Path,
                         LocalPath = localPath,
                         Status = status,
-                        Category = cat,
+                        Category = GetCategoryFromPath(f.Path),
                         SizeMb = f.Size / 1024.0 / 1024.0,
                         IsExtra = false
                     });
@@ -763,9 +760,8 @@ public class ModpackPage : UserControl
             }
 
             var start = Math.Max(0, lines.Length - LogPreviewLines);
-            var part = lines.Skip(start);
 
-            txtLogPreview.Text = string.Join(Environment.NewLine, part);
+            txtLogPreview.Text = string.Join(Environment.NewLine, lines.Skip(start));
         }
         catch (Exception ex)
         {

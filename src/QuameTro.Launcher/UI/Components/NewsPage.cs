@@ -1,6 +1,5 @@
 using QuameTro.Launcher.Core;
 using Microsoft.Web.WebView2.WinForms;
-using MB = System.Windows.Forms.MessageBox;
 
 namespace QuameTro.Launcher.UI.Components;
 
@@ -30,7 +29,7 @@ public class NewsPage : UserControl
         }
         catch
         {
-            MB.Show("Fehler beim initialisieren des News-Fensters.", "NewsPage", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show("Fehler beim initialisieren des News-Fensters.", "NewsPage", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 

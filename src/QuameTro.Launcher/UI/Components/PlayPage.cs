@@ -141,7 +141,7 @@ namespace QuameTro.Launcher.UI.Components
 
 
 
-                // Slider → XMM
+                // Slider → RAM (Xmx)
                 trackRam.ValueChanged += (_, __) => UpdateRamFromSlider();
                 UpdateRamFromSlider();
 
@@ -761,11 +761,11 @@ namespace QuameTro.Launcher.UI.Components
     trackRam.Minimum = 2048;
     trackRam.Maximum = Math.Max(trackRam.Minimum, maxRamMb);
 
-    int xmm = settings.RamInGb * 1024;
-    if (xmm < trackRam.Minimum) xmm = trackRam.Minimum;
-    if (xmm > trackRam.Maximum) xmm = trackRam.Maximum;
+    int ramMb = settings.RamInGb * 1024;
+    if (ramMb < trackRam.Minimum) ramMb = trackRam.Minimum;
+    if (ramMb > trackRam.Maximum) ramMb = trackRam.Maximum;
 
-    trackRam.Value = xmm;
+    trackRam.Value = ramMb;
 
     // Min-/Max-Beschriftungen in GB
     lblRamMin.Text = $"{trackRam.Minimum / 1024} GB";
@@ -780,8 +780,7 @@ namespace QuameTro.Launcher.UI.Components
             lblRamValue.Text = $"{mb} MB";
 
             var settings = SettingsManager.Current;
-            int gb = Math.Max(2, mb / 1024);
-            settings.RamInGb = gb;
+            settings.RamInGb = Math.Max(2, mb / 1024);
             SettingsManager.Save();
         }
 
@@ -789,19 +788,19 @@ namespace QuameTro.Launcher.UI.Components
         {
             var settings = SettingsManager.Current;
 
-            var prop1 = settings.GetType().GetProperty("DiscordRichPresenceEnabled");
-            if (prop1 != null)
+            var discordRpcProp = settings.GetType().GetProperty("DiscordRichPresenceEnabled");
+            if (discordRpcProp != null)
             {
-                var value = prop1.GetValue(settings);
+                var value = discordRpcProp.GetValue(settings);
                 chkDiscordRpc.Checked = value is bool b ? b : true;
             }
 
             chkAutoUpdate.Checked = settings.AutoUpdate;
 
-            var prop2 = settings.GetType().GetProperty("QuickStartEnabled");
-            if (prop2 != null)
+            var quickStartProp = settings.GetType().GetProperty("QuickStartEnabled");
+            if (quickStartProp != null)
             {
-                var value = prop2.GetValue(settings);
+                var value = quickStartProp.GetValue(settings);
                 chkQuickStart.Checked = value is bool b ? b : false;
             }
 
@@ -814,15 +813,15 @@ namespace QuameTro.Launcher.UI.Components
         {
             var settings = SettingsManager.Current;
 
-            var prop1 = settings.GetType().GetProperty("DiscordRichPresenceEnabled");
-            if (prop1 != null)
-                prop1.SetValue(settings, chkDiscordRpc.Checked);
+            var discordRpcProp = settings.GetType().GetProperty("DiscordRichPresenceEnabled");
+            if (discordRpcProp != null)
+                discordRpcProp.SetValue(settings, chkDiscordRpc.Checked);
 
             settings.AutoUpdate = chkAutoUpdate.Checked;
 
-            var prop2 = settings.GetType().GetProperty("QuickStartEnabled");
-            if (prop2 != null)
-                prop2.SetValue(settings, chkQuickStart.Checked);
+            var quickStartProp = settings.GetType().GetProperty("QuickStartEnabled");
+            if (quickStartProp != null)
+                quickStartProp.SetValue(settings, chkQuickStart.Checked);
 
             SettingsManager.Save();
         }

@@ -104,7 +104,7 @@ namespace QuameTro.Launcher.UI.Components
             InitAccountInfo();
             InitModpackInfo();
             InitLauncherOptions();
-            InitLogLevel(); // neu: Log-Level initialisieren
+            InitLogLevel();
 
             RegisterEvents();
         }
@@ -115,20 +115,20 @@ namespace QuameTro.Launcher.UI.Components
         {
             try
             {
-                string core = Path.Combine(
+                string gameDir = Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                     "QuameTro",
                     ".blacklight"
                 );
 
-                if (!Directory.Exists(core))
-                    Directory.CreateDirectory(core);
+                if (!Directory.Exists(gameDir))
+                    Directory.CreateDirectory(gameDir);
 
                 // Settings setzen, speichern, Textbox aktualisieren
-                _settings.GameDirectory = core;
+                _settings.GameDirectory = gameDir;
                 SettingsManager.Save();
 
-                txtGameDir.Text = core;
+                txtGameDir.Text = gameDir;
 
                 // Browse-Button deaktivieren
                 btnBrowseGameDir.Enabled = false;
@@ -253,14 +253,12 @@ namespace QuameTro.Launcher.UI.Components
                 toggleAutoUpdate.Checked = _settings.AutoUpdate;
 
                 // Discord RPC (wenn vorhanden)
-                var prop = _settings.GetType().GetProperty("DiscordRichPresenceEnabled");
-                bool rpc = (prop?.GetValue(_settings) as bool?) ?? true;
-                toggleDiscordRpc.Checked = rpc;
+                var rpcProp = _settings.GetType().GetProperty("DiscordRichPresenceEnabled");
+                toggleDiscordRpc.Checked = (rpcProp?.GetValue(_settings) as bool?) ?? true;
 
                 // Schnellstart (wenn vorhanden)
-                var prop2 = _settings.GetType().GetProperty("QuickStartEnabled");
-                bool qs = (prop2?.GetValue(_settings) as bool?) ?? false;
-                toggleQuickStart.Checked = qs;
+                var quickStartProp = _settings.GetType().GetProperty("QuickStartEnabled");
+                toggleQuickStart.Checked = (quickStartProp?.GetValue(_settings) as bool?) ?? false;
             }
             catch (Exception ex)
             {
@@ -329,7 +327,7 @@ namespace QuameTro.Launcher.UI.Components
             toggleAutoUpdate.CheckedChanged += (s, e) => SaveAll();
             toggleDiscordRpc.CheckedChanged += (s, e) => SaveAll();
             toggleQuickStart.CheckedChanged += (s, e) => SaveAll();
-            cbLogLevel.SelectedIndexChanged += (s, e) => SaveAll(); // neu
+            cbLogLevel.SelectedIndexChanged += (s, e) => SaveAll();
 
             // Modpack
             btnModpackSync.Click += async (s, e) => await SyncModpackAsync();
