@@ -14,7 +14,7 @@ namespace QuameTro.Stubs
         public int ApiPort { get; set; } = 18080;
         public string DataDir { get; set; } = "../../.run/api";
         public string ModpackDir { get; set; } = "../modpack";
-        public string LauncherFile { get; set; } = "../../src/bin/Debug/net48/QuameTro.Launcher.exe";
+        public string LauncherFile { get; set; } = "../../src/QuameTro.Launcher/bin/Debug/net48/QuameTro.Launcher.exe";
         public string LatestLauncherVersion { get; set; } = "1.0.1";
         public bool LauncherUpdateMandatory { get; set; } = true;
         public string LatestModpackVersion { get; set; } = "1.0.0";
