@@ -28,6 +28,7 @@ namespace QuameTro.Launcher
 
         private void ShowLogin()
         {
+            _login?.Dispose(); // verborgenes Fenster der letzten Anmeldung freigeben
             _login = new UI.Pages.LoginPage(_core);
             _login.OnLoginSuccess += () => { _login.Hide(); ShowMainForm(); };
             _login.OnRequestExit += ExitThread;
@@ -37,6 +38,7 @@ namespace QuameTro.Launcher
 
         private void ShowRegister()
         {
+            _register?.Dispose();
             _register = new UI.Pages.RegisterPage(_core);
             _register.OnRegistered += () => { _register.Hide(); ShowMainForm(); };
             _register.OnBackToLogin += () => { _register.Hide(); ShowLogin(); };
@@ -46,6 +48,7 @@ namespace QuameTro.Launcher
 
         private void ShowMainForm()
         {
+            _main?.Dispose();
             _main = new UI.MainForm(_core);
             _main.OnLogout += () => { _main.Hide(); ShowLogin(); };
             _main.OnRequestExit += ExitThread;

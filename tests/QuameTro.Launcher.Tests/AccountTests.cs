@@ -155,6 +155,32 @@ namespace QuameTro.Launcher.Tests
         }
 
         [Fact]
+        public void Logout_and_login_again_free_the_old_windows()
+        {
+            _settings.RememberMe = true;
+            _settings.AuthToken = "gespeichert";
+            _settings.User = new UserSettings { Username = "max", Uuid = "1" };
+            Ui.Run(() =>
+            {
+                var core = new LauncherCore();
+                var app = new AppContext(core);
+                bool exited = false;
+                app.ThreadExit += (_, __) => exited = true;
+                Assert.True(Ui.Pump(() => Ui.Field<UI.MainForm>(app, "_main") != null));
+                var firstLogin = Ui.Field<LoginPage>(app, "_login");
+                var firstMain = Ui.Field<UI.MainForm>(app, "_main");
+
+                core.TriggerForcedLogout(); // zurück zum Login, das sich mit dem Token wieder anmeldet
+
+                Assert.True(Ui.Pump(() => Ui.Field<UI.MainForm>(app, "_main") != firstMain));
+                Assert.True(firstLogin.IsDisposed && firstMain.IsDisposed);
+                Assert.False(exited);
+                Ui.Field<UI.MainForm>(app, "_main").Dispose();
+                Ui.Field<LoginPage>(app, "_login").Dispose();
+            });
+        }
+
+        [Fact]
         public void Login_window_stays_without_remember_me_and_checks_empty_fields()
         {
             Ui.Run(() =>

@@ -130,6 +130,14 @@ namespace QuameTro.Launcher.Tests
         }
 
         [Fact]
+        public async Task Manifest_download_stops_when_cancelled()
+        {
+            using var http = new HttpClient();
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() =>
+                new ManifestLoader(http).LoadAsync(_env.Api.BaseUrl + "manifest.json", new System.Threading.CancellationToken(true)));
+        }
+
+        [Fact]
         public async Task Launcher_update_is_offered_only_when_newer()
         {
             var info = await new LauncherUpdateApiClient().GetLauncherUpdateAsync();

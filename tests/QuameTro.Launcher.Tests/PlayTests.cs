@@ -126,7 +126,8 @@ namespace QuameTro.Launcher.Tests
         public void Server_status_reads_online_with_players_then_offline()
         {
             int port = ServerConfig.FreeTcpPort();
-            var server = new MinecraftStatusServer(port, "§aQuameTro", 3, 20) { Log = null };
+            var log = new StringWriter();
+            var server = new MinecraftStatusServer(port, "§aQuameTro", 3, 20) { Log = TextWriter.Synchronized(log) };
             server.Start();
 
             var online = MinecraftStatus.Query("127.0.0.1", port);
@@ -136,7 +137,25 @@ namespace QuameTro.Launcher.Tests
             Assert.True(online.Online);
             Assert.Equal((3, 20, "§aQuameTro"), (online.Players, online.MaxPlayers, online.Motd));
             Assert.True(online.Ping >= 0);
+            Assert.Contains($"Ziel 127.0.0.1:{port})", log.ToString());
             Assert.False(offline.Online);
+        }
+
+        [Fact]
+        public async Task Server_status_closes_the_connection_when_the_server_does_not_answer()
+        {
+            var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            silent.Start();
+            var accepted = silent.AcceptTcpClientAsync();
+
+            var status = MinecraftStatus.Query("127.0.0.1", ((System.Net.IPEndPoint)silent.LocalEndpoint).Port, 500);
+
+            Assert.False(status.Online);
+            using var peer = await accepted;
+            peer.ReceiveTimeout = 2000;
+            var buffer = new byte[256];
+            while (peer.GetStream().Read(buffer, 0, buffer.Length) > 0) { } // ohne Schließen: IOException nach 2 s
+            silent.Stop();
         }
 
         [Fact]
@@ -201,6 +220,14 @@ namespace QuameTro.Launcher.Tests
                 var stored = JObject.Parse(File.ReadAllText(file));
                 Assert.True((bool)stored["QuickStartEnabled"]!);
                 Assert.False((bool)stored["DiscordRichPresenceEnabled"]!);
+
+                // Datei nicht schreibbar: „Speichern“ meldet den Fehler statt Erfolg
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                var boxes = Ui.AnswerMessageBoxes(DialogResult.OK);
+                Ui.Field<ForeverButton>(page, "btnSave").PerformClick();
+                Directory.Delete(file);
+                Assert.Equal(new[] { "Fehler" }, boxes);
             });
         }
     }

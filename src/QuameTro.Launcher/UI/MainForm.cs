@@ -383,6 +383,7 @@ namespace QuameTro.Launcher.UI
             {
                 components.Dispose();
             }
+            _core.ForcedLogout -= Core_ForcedLogout;
             base.Dispose(disposing);
         }
 

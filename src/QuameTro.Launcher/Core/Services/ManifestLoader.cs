@@ -23,7 +23,7 @@ namespace QuameTro.Launcher.Core.Services
             if (string.IsNullOrWhiteSpace(manifestUrl))
                 throw new ArgumentException("Manifest URL must not be empty.", nameof(manifestUrl));
 
-            string json = await _httpClient.GetStringAsync(manifestUrl);
+            string json = await _httpClient.GetStringAsync(manifestUrl, cancellationToken);
             return JsonConvert.DeserializeObject<ManifestRoot>(json);
         }
     }

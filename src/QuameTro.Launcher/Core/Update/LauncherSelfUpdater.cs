@@ -30,10 +30,21 @@ namespace QuameTro.Launcher.Core.Update
             var updater = new LauncherUpdateService(new LauncherConfig(), new DownloadService(Http));
             string newExe = await updater.DownloadLauncherUpdateAsync(info.DownloadPath);
 
+            string oldVersion = s.LauncherVersion;
             s.LauncherVersion = info.Version;
             SettingsManager.Save();
 
-            updater.StartExternalUpdater(newExe);
+            try
+            {
+                updater.StartExternalUpdater(newExe);
+            }
+            catch
+            {
+                // Tausch gescheitert: alte Version merken, damit das Update erneut angeboten wird
+                s.LauncherVersion = oldVersion;
+                SettingsManager.Save();
+                throw;
+            }
             return true;
         }
     }

@@ -14,7 +14,7 @@ namespace QuameTro.Launcher.Core.Utils
         {
             try
             {
-                var client = new TcpClient();
+                using var client = new TcpClient();
 
                 var start = DateTime.Now;
                 var connect = client.BeginConnect(host, port, null, null);
@@ -38,7 +38,7 @@ namespace QuameTro.Launcher.Core.Utils
                 WriteVarInt(hw, 4);           // Protocol version
                 WriteVarInt(hw, host.Length);
                 hw.Write(System.Text.Encoding.UTF8.GetBytes(host));
-                hw.Write((ushort)port);
+                hw.Write(new[] { (byte)(port >> 8), (byte)port }); // Port big-endian
                 WriteVarInt(hw, 1);           // Next state: Status
 
                 WritePacket(stream, handshake.ToArray());

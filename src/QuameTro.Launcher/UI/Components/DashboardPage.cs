@@ -78,13 +78,14 @@ namespace QuameTro.Launcher.UI.Components
             tips.SetToolTip(lblUUID, fullUuid);
             lblUUID.Cursor = Cursors.Hand;
 
+            var copiedTip = new ToolTip { InitialDelay = 0, AutoPopDelay = 1500, ReshowDelay = 0, ShowAlways = true };
+            lblUUID.Disposed += (_, _) => { tips.Dispose(); copiedTip.Dispose(); };
             lblUUID.Click += (sender, e) =>
             {
                 try
                 {
                     Clipboard.SetText(fullUuid);
-                    new ToolTip { InitialDelay = 0, AutoPopDelay = 1500, ReshowDelay = 0, ShowAlways = true }
-                        .Show("UUID kopiert!", lblUUID, 0, -25, 1500);
+                    copiedTip.Show("UUID kopiert!", lblUUID, 0, -25, 1500);
                 }
                 catch (Exception ex) { Logger.Log($"UUID Copy Error: {ex}"); }
             };

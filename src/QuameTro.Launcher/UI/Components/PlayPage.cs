@@ -19,6 +19,7 @@ namespace QuameTro.Launcher.UI.Components
         private readonly LauncherCore _core;
         private CancellationTokenSource? _serverLoopCts;
         private bool _serverLoopRunning;
+        private volatile bool _gameRunning;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -306,6 +307,7 @@ namespace QuameTro.Launcher.UI.Components
                 // Spiel starten
                 btnPlay.Text = "Starte Spiel...";
 
+                _gameRunning = true;
                 MainForm.Rpc.Clear();
                 MainForm.Rpc.SetPlaying("Example Main Server");
 
@@ -324,6 +326,7 @@ namespace QuameTro.Launcher.UI.Components
                 }
 
                 btnPlay.Text = "▶ SPIEL STARTEN";
+                _gameRunning = false;
 
                 SettingsPage.btnModpackSync.Enabled = true;
                 SettingsPage.btnModpackRepair.Enabled = true;
@@ -339,6 +342,7 @@ namespace QuameTro.Launcher.UI.Components
             }
             catch (Exception ex)
             {
+                _gameRunning = false;
                 btnPlay.Text = "▶ SPIEL STARTEN";
                 SettingsPage.btnModpackSync.Enabled = true;
                 SettingsPage.btnModpackRepair.Enabled = true;
@@ -499,18 +503,20 @@ namespace QuameTro.Launcher.UI.Components
     labelTarget.MouseEnter += (_, __) => labelTarget.ForeColor = Color.FromArgb(37, 99, 235);
     labelTarget.MouseLeave += (_, __) => labelTarget.ForeColor = originalColor;
 
+    var copiedTip = new ToolTip
+    {
+        InitialDelay = 0,
+        AutoPopDelay = 1500,
+        ReshowDelay = 0,
+        ShowAlways = true
+    };
+    labelTarget.Disposed += (_, __) => { toolTip.Dispose(); copiedTip.Dispose(); };
     labelTarget.Click += (sender, e) =>
     {
         try
         {
             Clipboard.SetText(fullUuid);
-            new ToolTip
-            {
-                InitialDelay = 0,
-                AutoPopDelay = 1500,
-                ReshowDelay = 0,
-                ShowAlways = true
-            }.Show("UUID kopiert!", labelTarget, 0, -25, 1500);
+            copiedTip.Show("UUID kopiert!", labelTarget, 0, -25, 1500);
         }
         catch (Exception ex)
         {
@@ -612,9 +618,12 @@ namespace QuameTro.Launcher.UI.Components
 
         private async Task LoadServerStatusAsync()
         {
-            // Discord RPC: Server wird gerade geprüft
-            MainForm.Rpc.Clear();
-            MainForm.Rpc.SetCheckingServer("Example Main Server");
+            // Discord RPC: Server wird gerade geprüft (nicht, solange das Spiel läuft)
+            if (!_gameRunning)
+            {
+                MainForm.Rpc.Clear();
+                MainForm.Rpc.SetCheckingServer("Example Main Server");
+            }
 
             var settings = SettingsManager.Current;
 

@@ -340,7 +340,7 @@ namespace QuameTro.Launcher.UI.Components
 
         // ---------------- Save / Logout / Actions ----------------
 
-        private void SaveAll()
+        private bool SaveAll()
         {
             try
             {
@@ -370,16 +370,22 @@ namespace QuameTro.Launcher.UI.Components
                 // GameDirectory ist fix und nicht mehr über UI änderbar.
 
                 SettingsManager.Save();
+                return true;
             }
             catch (Exception ex)
             {
                 Logger.Log("SaveAll Fehler: " + ex);
+                return false;
             }
         }
 
         private void SaveAllAndMessage()
         {
-            SaveAll();
+            if (!SaveAll())
+            {
+                MessageBox.Show("Einstellungen konnten nicht gespeichert werden.", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             MessageBox.Show("Einstellungen erfolgreich gespeichert!", "Gespeichert", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
